@@ -13,7 +13,7 @@ using System.Reflection;
 using System.Globalization;
 
 using LORBEVIO;
-using DataBase;
+using static KSzkol.DataBase;
 namespace KSzkol
 {
     class Helper

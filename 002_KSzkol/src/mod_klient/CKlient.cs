@@ -67,10 +67,8 @@ namespace KSzkol.mod_klient
             TelefonKom = dane.Rows[0]["TelefonKom"].ToString();
             GG = dane.Rows[0]["GG"].ToString();
             Email = dane.Rows[0]["Email"].ToString();
-            // The DataUr value's text must match "yyyy-MM-dd HH:mm:ss" exactly, or ParseExact
-            // throws FormatException.
-            DataUr = DateTime.ParseExact(dane.Rows[0]["DataUr"].ToString(),
-                                                   "yyyy-MM-dd HH:mm:ss", null);
+            // DataUr comes back as a date, whatever the culture; a NULL DataUr throws.
+            DataUr = Convert.ToDateTime(dane.Rows[0]["DataUr"]);
             MiejsceUr = dane.Rows[0]["MiejsceUr"].ToString();
             WojewodztwoUr = dane.Rows[0]["WojewodztwoUr"].ToString();
             Uwagi = dane.Rows[0]["Uwagi"].ToString();

@@ -3,7 +3,6 @@ using System.IO;
 using LORBEVIO;
 using Microsoft.Office.Interop.Word;
 using System.Data;
-using KSzkol.mod_kursant;
 using System.Windows.Forms;
 
 namespace KSzkol.mod_szkol

@@ -2,8 +2,7 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using LORBEVIO;
-using DataBase;
-using EncDec;
+using static KSzkol.DataBase;
 using KSzkol.mod_klient;
 
 
@@ -75,9 +74,8 @@ GROUP BY Szkolenia.TypSzkoleniaID, Klienci.KlientID, SzkolKlienta.KursantNr, Szk
             Imie = dt.Rows[0]["Imie"].ToString();
             Firma = dt.Rows[0]["Firma"].ToString();
             SzkolenieNr = dt.Rows[0]["SzkolenieNr"].ToString();
-            // Parsing relies on the date coming back as text exactly in yyyy-MM-dd HH:mm:ss; any
-            // other format throws.
-            DataWaznosci = DateTime.ParseExact(dt.Rows[0]["DataWaznosci"].ToString(), "yyyy-MM-dd HH:mm:ss", null);
+            // MAX(DateKon) comes back as a date, whatever the culture.
+            DataWaznosci = Convert.ToDateTime(dt.Rows[0]["DataWaznosci"]);
             Rodzaj = dt.Rows[0]["Rodzaj"].ToString();
 
 

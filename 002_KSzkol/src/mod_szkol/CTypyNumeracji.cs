@@ -1,7 +1,7 @@
 using System.Data;
 using System.Windows.Forms;
 using LORBEVIO;
-using DataBase;
+using static KSzkol.DataBase;
 
 
 namespace KSzkol.mod_szkol
