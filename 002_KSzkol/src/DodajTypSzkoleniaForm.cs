@@ -73,7 +73,7 @@ namespace KSzkol
             row["country"] = cbCountries.SelectedValue.ToString();
 
             // Commits the new row, so the table holds it as Added and OK will save it.
-            bstypy.EndEdit();
+            row.EndEdit();
 
             typSzkoleniaDataGridView.Refresh();
         }
@@ -91,7 +91,7 @@ namespace KSzkol
                 row["Nazwa"] = nazwaTextBox.Text;
                 if((int)typNumeruCB.SelectedValue != -1)
                     row["TypNumeracjiID"] = (int)typNumeruCB.SelectedValue;
-                else row["TypNumeracjiID"] = System.Data.SqlTypes.SqlInt32.Null;
+                else row["TypNumeracjiID"] = DBNull.Value;
                 row["Dni"] = (int)dniNUD.Value;
                 row["Lat"] = (int)latNUD.Value;
                 row["Opis"] = opisTextBox.Text;

@@ -99,8 +99,10 @@ namespace KSzkol
                             // in prep for culture support in ASP .NET 2.
                             // For Right-to-Left countries, ComboBox.RightToLeft = RightToLeft.Yes.
                             // Country.DisplayName refers to translated Country name.
+                            // Codes are kept in lower case, as the country column's default 'pl';
+                            // Mono matches a selected value exactly.
                             tabCou.Rows.Add(new Object[] 
-                                { country.TwoLetterISORegionName,
+                                { country.TwoLetterISORegionName.ToLower(),
                                 country.DisplayName + "   ("+country.NativeName+")"
                                 });
                         }

@@ -28,10 +28,10 @@ namespace KSzkol.mod_szkol
             cb.DisplayMember = "Nazwa";
             cb.ValueMember = "SwiadectwoID";
 
-            // Selects the first certificate by its id text; an empty table leaves the selection
+            // Selects the first certificate by its id; an empty table leaves the selection
             // untouched.
             if (dt2.Rows.Count > 0)
-                cb.SelectedValue = dt2.Rows[0]["SwiadectwoID"].ToString();
+                cb.SelectedValue = dt2.Rows[0]["SwiadectwoID"];
 
         }
     }

@@ -48,7 +48,7 @@ namespace KSzkol.mod_szkol
             cb.DisplayMember = "Nazwa";
             cb.ValueMember = "TypID";
             // Assumes at least one scheme; Rows[0] throws on an empty table.
-            cb.SelectedValue = dt2.Rows[0]["TypID"].ToString();
+            cb.SelectedValue = dt2.Rows[0]["TypID"];
         }
 
       

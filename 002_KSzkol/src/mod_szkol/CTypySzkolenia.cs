@@ -58,16 +58,17 @@ where [TypSzkoleniaID]=@TypSzkoleniaID";
                 // The id is added only for the update, the sole statement that uses it.
                 c.AddParameter("@TypSzkoleniaID", SqlDbType.Int, (int)view["TypSzkoleniaID"]);
             }
-            c.AddParameter("@TypNumeracjiID", SqlDbType.Int, (int)view["TypNumeracjiID"]);
+            c.AddParameter("@TypNumeracjiID", SqlDbType.Int, view["TypNumeracjiID"]);
             c.AddParameter("@Dni", SqlDbType.Int, view["Dni"]);
             c.AddParameter("@Lat", SqlDbType.Int, view["Lat"]);
             c.AddParameter("@Nazwa", 255, view["Nazwa"].ToString());
             c.AddParameter("@Opis", 255, view["Opis"].ToString());
             c.AddParameter("@Path", 1000, view["Path"].ToString());
-            c.AddParameter("@TypNumOsobID", SqlDbType.Int, (int)view["TypNumOsobID"]);
-            c.AddParameter("@SwiadectwoID", SqlDbType.Int, (int)view["SwiadectwoID"]);
+            c.AddParameter("@TypNumOsobID", SqlDbType.Int, view["TypNumOsobID"]);
+            c.AddParameter("@SwiadectwoID", SqlDbType.Int, view["SwiadectwoID"]);
             c.AddParameter("@country", 2, view["country"].ToString());
-            // An empty SwiadectwoID2 is stored as NULL, making the second certificate optional.
+            // An empty numbering type or certificate is stored as NULL, as is an empty SwiadectwoID2,
+            // making the second certificate optional.
             if (view["SwiadectwoID2"].ToString() != "")
                 c.AddParameter("@SwiadectwoID2", SqlDbType.Int, (int)view["SwiadectwoID2"]);
             else
