@@ -10,6 +10,8 @@ SUDO=$([ "$(id -u)" = 0 ] || echo sudo)
 export MONO_IOMAP=all
 # Stand-ins for Windows' cmd and the desktop's print handler (stubs/bin, README.md).
 export PATH="$PWD/stubs/bin:$PATH"
+# dotnet's messages in English, so that the test summary below can be read.
+export DOTNET_CLI_UI_LANGUAGE=en
 # MariaDB that the tests and the example use.
 export LORBEVIO_HOST=127.0.0.1 LORBEVIO_USER=lorbevio LORBEVIO_PASSWORD=lorbevio
 

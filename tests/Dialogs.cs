@@ -9,8 +9,8 @@ using System.Windows.Forms;
 namespace Tests
 {
     /// <summary>
-    /// Answers the windows that a call opens (message boxes, file dialogs, ErrorForm), each answer in
-    /// turn, and returns their texts. The call's own modal loop, or ErrorForm.White, pumps the timer
+    /// Answers the windows that a call opens (message boxes, file dialogs, ErrorForm), the newest
+    /// first, each answer in turn, and returns their texts. The call's own modal loop, or ErrorForm.White, pumps the timer
     /// that answers; a window beyond the answers given is closed, so a test fails instead of hanging.
     /// </summary>
     static class Dialogs
@@ -22,7 +22,7 @@ namespace Tests
             Timer timer = new Timer { Interval = 100 };
             timer.Tick += delegate
             {
-                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && !before.Contains(f));
+                Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && !before.Contains(f));
                 if (form == null) return;
                 FieldInfo message = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                 texts.Add(message != null ? (string)message.GetValue(form) : form.Text);

@@ -141,6 +141,7 @@ namespace KSzkol
             this.dtpWaznosc.Size = new System.Drawing.Size(100, 20);
             this.dtpWaznosc.TabIndex = 3;
             this.dtpWaznosc.ValueChanged += new System.EventHandler(this.filtr_TextChanged);
+            this.dtpWaznosc.MouseUp += new System.Windows.Forms.MouseEventHandler(this.filtr_TextChanged);
             // 
             // lblRodzaj
             // 

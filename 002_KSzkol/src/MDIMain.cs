@@ -32,6 +32,10 @@ namespace KSzkol
             if (historia != null) historia.nudRok_ValueChanged((int)nudRok.Value);
         }
 
+        /// <summary>
+        /// Also runs on the month picker's MouseUp: Mono raises no ValueChanged when its check box is
+        /// ticked.
+        /// </summary>
         private void filtr_TextChanged(object sender, EventArgs e)
         {
             if (historia != null)
