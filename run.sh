@@ -8,8 +8,8 @@ cd "$(dirname "$0")"
 SUDO=$([ "$(id -u)" = 0 ] || echo sudo)
 # The code writes Windows paths (Application.StartupPath + @"\temp.doc"); Mono maps them.
 export MONO_IOMAP=all
-# Stand-ins for Windows' cmd and the desktop's print handler (stubs/bin, README.md).
-export PATH="$PWD/stubs/bin:$PATH"
+# Stand-ins for Windows' cmd and mysql.exe and for the print command lpr (stubs/commands, README.md).
+export PATH="$PWD/stubs/commands:$PATH"
 # dotnet's messages in English, so that the test summary below can be read.
 export DOTNET_CLI_UI_LANGUAGE=en
 # MariaDB that the tests and the example use.

@@ -1,6 +1,6 @@
 // Stand-in for Microsoft.Office.Interop.Word: Word is a host program that can't run here. A document
 // is its text: Open and Add read the file, replace-all replaces in it, SaveAs writes it, and PrintOut
-// hands it to the printer stand-in (stubs/bin/xdg-open) through the shell's Print verb. Only the
+// hands it to the print command, lpr (on this machine the stand-in stubs/commands/lpr). Only the
 // members that KSzkol calls, with the ref-object signatures it uses.
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -61,9 +61,9 @@ namespace Microsoft.Office.Interop.Word
         {
             string file = Path.Combine(Path.GetTempPath(), Path.GetFileName(Name) + ".txt");
             File.WriteAllText(file, Text);
-            ProcessStartInfo info = new ProcessStartInfo(file);
-            info.Verb = "Print";
-            Process.Start(info);
+            ProcessStartInfo info = new ProcessStartInfo("lpr", "\"" + file + "\"");
+            info.UseShellExecute = false;
+            Process.Start(info).WaitForExit();
         }
 
         public void Close(ref object SaveChanges, ref object OriginalFormat, ref object RouteDocument) { }

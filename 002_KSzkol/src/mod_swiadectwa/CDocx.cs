@@ -46,11 +46,15 @@ namespace KSzkol.mod_swiadectwa
 
 
                     // Printing goes through the shell "Print" verb of the program registered for
-                    // .docx, so that program must be installed.
+                    // .docx, so that program must be installed; on Linux through lpr.
                     ProcessStartInfo info = new ProcessStartInfo(nowypl);
                     info.Verb = "Print";
                     info.CreateNoWindow = true;
                     info.WindowStyle = ProcessWindowStyle.Hidden;
+                    // Mono runs no shell verb on Linux; there the file goes to the print command, lpr,
+                    // with the path's separators as Linux writes them.
+                    if (Environment.OSVersion.Platform == PlatformID.Unix)
+                        info = new ProcessStartInfo("lpr", "\"" + nowypl.Replace('\\', '/') + "\"") { UseShellExecute = false };
                     System.Diagnostics.Process.Start(info);
                 }
             }
@@ -72,6 +76,10 @@ namespace KSzkol.mod_swiadectwa
                     info.Verb = "Print";
                     info.CreateNoWindow = true;
                     info.WindowStyle = ProcessWindowStyle.Hidden;
+                    // Mono runs no shell verb on Linux; there the file goes to the print command, lpr,
+                    // with the path's separators as Linux writes them.
+                    if (Environment.OSVersion.Platform == PlatformID.Unix)
+                        info = new ProcessStartInfo("lpr", "\"" + docFile.Replace('\\', '/') + "\"") { UseShellExecute = false };
                     System.Diagnostics.Process.Start(info);
                 }
             }
