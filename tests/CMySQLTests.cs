@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.IO;
 using System.Linq;
 using LORBEVIO;
 using MySql.Data.MySqlClient;
@@ -41,6 +42,7 @@ namespace Tests
             Assert.False(other.Connect(Host, User, "złe hasło", Baza, false));
             Assert.StartsWith("Nie można połączyć się z bazą danych:", other.GetError);
             Assert.True(other.Connect(string.Format("server={0}; database={1}; user id={2}; password={3};", Host, Baza, User, Password)));
+            other.Disconnect();
 
             db.Disconnect();
             Assert.True(db.Connect());
@@ -150,6 +152,33 @@ namespace Tests
             Assert.Equal(2, db.UpdateDataTable(dt, adapter));
             Assert.Equal(0, db.UpdateDataTable(dt, adapter));
             Assert.Equal("Kowalska,Nowak", db.ExecuteScalar("SELECT GROUP_CONCAT(Nazwisko ORDER BY OsobaID) FROM Osoby"));
+        }
+
+        [Fact]
+        public void Export_writes_a_dump_that_Import_brings_back()
+        {
+            db.ExecuteNonQuery("INSERT INTO [Osoby] ([Nazwisko], [Wiek]) VALUES ('Wiśniewska', 30)");
+            string plik = Path.Combine(Path.GetTempPath(), "lorbevio" + Guid.NewGuid().ToString("N") + ".sql");
+            Assert.True(db.Export(plik));
+            Assert.Contains("INSERT INTO `Osoby` VALUES", File.ReadAllText(plik));
+
+            db.ExecuteNonQuery("DROP TABLE [Osoby]");
+            // Import asks for mysql.exe, as where the Windows client is missing: the stand-in on PATH is picked.
+            string mysql = Environment.GetEnvironmentVariable("PATH").Split(':').Select(d => Path.Combine(d, "mysql.exe")).First(File.Exists);
+            bool wynik = false;
+            Dialogs.Answer(() => wynik = db.Import(plik), Dialogs.Pick(mysql));
+            Assert.True(wynik);
+            Assert.Equal("Wiśniewska 30", db.ExecuteDataTable("SELECT [Nazwisko], [Wiek] FROM [Osoby]").Rows[0].ItemArray.Aggregate((a, b) => a + " " + b));
+        }
+
+        [Fact]
+        public void Export_and_Import_without_a_file_name_return_false_when_the_dialog_is_cancelled()
+        {
+            bool wynik = true;
+            Assert.Single(Dialogs.Answer(() => wynik = db.Export(""), Dialogs.Close));
+            Assert.False(wynik);
+            Assert.Single(Dialogs.Answer(() => wynik = db.Import(""), Dialogs.Close));
+            Assert.False(wynik);
         }
 
         [Fact]

@@ -8,7 +8,7 @@ namespace LORBEVIO.Example
     /// <summary>
     /// Uses CMySQL as a program would: Example host user password database [backup|restore file].
     /// Without a backup or restore it creates a table in SQL Server style, inserts rows with
-    /// parameters and in a transaction, and prints the rows.
+    /// parameters and in a transaction, and prints the rows. A restore asks for mysql.exe.
     /// </summary>
     static class Program
     {
@@ -31,6 +31,7 @@ namespace LORBEVIO.Example
             {
                 bool ok = args[4] == "backup" ? db.Export(args[5]) : db.Import(args[5]);
                 Console.WriteLine(args[4] + (ok ? " OK" : " nie powiódł się"));
+                db.Disconnect();
                 return ok ? 0 : 1;
             }
 
