@@ -156,7 +156,7 @@ namespace KSzkol
                             // Country.DisplayName refers to translated Country name.
 
                             tabCou.Rows.Add(new Object[] 
-                                { country.TwoLetterISORegionName,
+                                { country.TwoLetterISORegionName.ToLower(),
                                 country.DisplayName + "   ("+country.NativeName+")"
                                 });
                         }

@@ -46,7 +46,7 @@ namespace KSzkol.mod_swiadectwa
 
 
                     // Printing goes through the shell "Print" verb of the program registered for
-                    // .docx, so that program must be installed; on Linux through lpr.
+                    // .docx, so that program must be installed.
                     ProcessStartInfo info = new ProcessStartInfo(nowypl);
                     info.Verb = "Print";
                     info.CreateNoWindow = true;
