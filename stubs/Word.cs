@@ -8,9 +8,9 @@ using System.IO;
 
 namespace Microsoft.Office.Interop.Word
 {
-    public enum WdFindWrap { wdFindStop = 0, wdFindContinue = 1 }
+    public enum WdFindWrap { wdFindContinue = 1 }
 
-    public enum WdReplace { wdReplaceNone = 0, wdReplaceOne = 1, wdReplaceAll = 2 }
+    public enum WdReplace { wdReplaceAll = 2 }
 
     public class Application
     {
