@@ -78,6 +78,8 @@ namespace System.Data.SqlServerCe
             Items.Add(parameter);
             return parameter;
         }
+
+        public void Clear() { Items.Clear(); }
     }
 
     /// <summary>
@@ -152,8 +154,8 @@ namespace System.Data.SqlServerCe
             text = dropIndex.Replace(text, "DROP INDEX [$1]");
             SqliteCommand command = new SqliteCommand(text, Connection.Sqlite);
             if (Transaction != null) command.Transaction = Transaction.Sqlite;
-            // A name added twice (CMsCeSQL.Transaction adds @lastid for each statement that uses it)
-            // binds the value added last.
+            // A name added twice (CMsCeSQL.Transaction(List<string>) adds @lastid for each statement that
+            // uses it) binds the value added last.
             Dictionary<string, SqliteParameter> bound = new Dictionary<string, SqliteParameter>();
             foreach (SqlCeParameter parameter in parameters.Items)
             {

@@ -80,10 +80,13 @@ namespace Tests
                 "INSERT INTO [Osoby] ([Nazwisko]) VALUES ('Kowalski')",
                 "SET @lastid",
                 "INSERT INTO [Adresy] ([OsobaID], [Miasto]) VALUES (@lastid, 'Kraków')" }));
-            Assert.True(db.Transaction(new List<Command> {
-                new Command("INSERT INTO [Osoby] ([Nazwisko]) VALUES ('Nowak')"),
-                new Command("SET @lastid"),
-                new Command("INSERT INTO [Adresy] ([OsobaID], [Miasto]) VALUES (@lastid, 'Gdańsk')") }));
+            Command osoba = new Command("INSERT INTO [Osoby] ([Nazwisko]) VALUES (@Nazwisko)");
+            osoba.AddParameter("@Nazwisko", 32, "Nowak");
+            Command adres = new Command("INSERT INTO [Adresy] ([OsobaID], [Miasto]) VALUES (@lastid, @Miasto)");
+            adres.AddParameter("@Miasto", 32, "Gdańsk");
+            // An error is answered with Przerwij, so that it fails the test instead of waiting.
+            Dialogs.Answer(() => Assert.True(db.Transaction(new List<Command> { osoba, new Command("SET @lastid"), adres })),
+                Dialogs.Click("Przerwij"));
 
             DataTable dt = db.ExecuteDataTable("SELECT o.[Nazwisko], a.[Miasto] FROM [Adresy] a JOIN [Osoby] o ON o.[OsobaID] = a.[OsobaID] ORDER BY a.[AdresID]");
             Assert.Equal("Kowalski Kraków", dt.Rows[0]["Nazwisko"] + " " + dt.Rows[0]["Miasto"]);

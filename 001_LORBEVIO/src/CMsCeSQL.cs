@@ -440,8 +440,10 @@ namespace LORBEVIO
                         else
                         {
                             myCommand.CommandText = s;
+                            myCommand.Parameters.Clear();
                             if (s.IndexOf("@lastid") >= 0)
                                 myCommand.Parameters.Add("@lastid", SqlDbType.Int).Value = lastid;
+                            SetParameters(myCommand, command.KWParameterCollection);
                             myCommand.ExecuteNonQuery();
                         }
                     }

@@ -609,8 +609,10 @@ namespace LORBEVIO
                         else
                         {
                             sqlCommand.CommandText = ent;
+                            sqlCommand.Parameters.Clear();
                             if (ent.IndexOf("@lastid") >= 0)
                                 sqlCommand.Parameters.Add("@lastid", System.Data.SqlDbType.Int).Value=lastid;
+                            SetParameters(sqlCommand, current.KWParameterCollection);
                             sqlCommand.ExecuteNonQuery();
                         }
                     }
