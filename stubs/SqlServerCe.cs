@@ -199,11 +199,19 @@ namespace System.Data.SqlServerCe
             return count;
         }
 
+        /// <summary>
+        /// Describes the result set, as SQL CE does, not SQLite's base tables: a column from the outer side
+        /// of a join may be NULL, and a key column may repeat when a join gives a row several matches.
+        /// </summary>
         public override DataTable GetSchemaTable()
         {
             DataTable schema = reader.GetSchemaTable();
             foreach (DataRow row in schema.Rows)
+            {
                 row["DataType"] = AsSqlCe((Type)row["DataType"]);
+                row["AllowDBNull"] = true;
+                row["IsKey"] = row["IsUnique"] = false;
+            }
             return schema;
         }
 

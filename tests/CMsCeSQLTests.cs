@@ -94,6 +94,21 @@ namespace Tests
         }
 
         [Fact]
+        public void ExecuteDataTable_loads_an_outer_join()
+        {
+            db.ExecuteNonQuery("INSERT INTO [Osoby] ([Nazwisko]) VALUES ('Kowalski')");
+            db.ExecuteNonQuery("INSERT INTO [Osoby] ([Nazwisko]) VALUES ('Nowak')");
+            db.ExecuteNonQuery("INSERT INTO [Adresy] ([OsobaID], [Miasto]) VALUES (1, 'Kraków')");
+            db.ExecuteNonQuery("INSERT INTO [Adresy] ([OsobaID], [Miasto]) VALUES (1, 'Gdańsk')");
+            DataTable dt = null;
+            Assert.Empty(Dialogs.Answer(() => dt = db.ExecuteDataTable(
+                "SELECT o.[OsobaID], o.[Nazwisko], a.[Miasto] FROM [Osoby] o LEFT JOIN [Adresy] a ON a.[OsobaID] = o.[OsobaID] ORDER BY o.[OsobaID], a.[AdresID]")));
+            Assert.Equal("", db.GetError);
+            Assert.Equal(new object[] { 1, 1, 2 }, new[] { dt.Rows[0][0], dt.Rows[1][0], dt.Rows[2][0] });
+            Assert.Equal(new object[] { "Kraków", "Gdańsk", DBNull.Value }, new[] { dt.Rows[0][2], dt.Rows[1][2], dt.Rows[2][2] });
+        }
+
+        [Fact]
         public void A_failing_transaction_rolls_back_and_asks_Retry_or_Abort()
         {
             bool result = true;
