@@ -154,16 +154,14 @@ namespace System.Data.SqlServerCe
             text = dropIndex.Replace(text, "DROP INDEX [$1]");
             SqliteCommand command = new SqliteCommand(text, Connection.Sqlite);
             if (Transaction != null) command.Transaction = Transaction.Sqlite;
-            // A name added twice (CMsCeSQL.Transaction(List<string>) adds @lastid for each statement that
-            // uses it) binds the value added last.
-            Dictionary<string, SqliteParameter> bound = new Dictionary<string, SqliteParameter>();
             foreach (SqlCeParameter parameter in parameters.Items)
             {
                 object value = parameter.Value;
                 if (value is INullable && ((INullable)value).IsNull) value = DBNull.Value;
-                if (bound.ContainsKey(parameter.ParameterName)) command.Parameters.Remove(bound[parameter.ParameterName]);
-                bound[parameter.ParameterName] = new SqliteParameter(parameter.ParameterName, value);
-                command.Parameters.Add(bound[parameter.ParameterName]);
+                // SQL CE wants as many parameters as the text has placeholders: a name added twice is an error.
+                if (command.Parameters.Contains(parameter.ParameterName))
+                    throw new SqliteException("The parameter " + parameter.ParameterName + " is given more than once.");
+                command.Parameters.Add(new SqliteParameter(parameter.ParameterName, value));
             }
             return command;
         }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using LORBEVIO;
 using Xunit;
@@ -76,21 +77,24 @@ namespace Tests
         [Fact]
         public void Both_transactions_pass_lastid_on()
         {
-            Assert.True(db.Transaction(new List<string> {
+            // Each list passes @lastid on twice. An error is answered with Przerwij, so that it fails the test instead of waiting.
+            Dialogs.Answer(() => Assert.True(db.Transaction(new List<string> {
                 "INSERT INTO [Osoby] ([Nazwisko]) VALUES ('Kowalski')",
                 "SET @lastid",
-                "INSERT INTO [Adresy] ([OsobaID], [Miasto]) VALUES (@lastid, 'Kraków')" }));
+                "INSERT INTO [Adresy] ([OsobaID], [Miasto]) VALUES (@lastid, 'Kraków')",
+                "INSERT INTO [Osoby] ([Nazwisko]) VALUES ('Wiśniewska')",
+                "SET @lastid",
+                "INSERT INTO [Adresy] ([OsobaID], [Miasto]) VALUES (@lastid, 'Poznań')" })), Dialogs.Click("Przerwij"));
             Command osoba = new Command("INSERT INTO [Osoby] ([Nazwisko]) VALUES (@Nazwisko)");
             osoba.AddParameter("@Nazwisko", 32, "Nowak");
             Command adres = new Command("INSERT INTO [Adresy] ([OsobaID], [Miasto]) VALUES (@lastid, @Miasto)");
             adres.AddParameter("@Miasto", 32, "Gdańsk");
-            // An error is answered with Przerwij, so that it fails the test instead of waiting.
-            Dialogs.Answer(() => Assert.True(db.Transaction(new List<Command> { osoba, new Command("SET @lastid"), adres })),
+            Dialogs.Answer(() => Assert.True(db.Transaction(new List<Command> { osoba, new Command("SET @lastid"), adres, osoba, new Command("SET @lastid"), adres })),
                 Dialogs.Click("Przerwij"));
 
-            DataTable dt = db.ExecuteDataTable("SELECT o.[Nazwisko], a.[Miasto] FROM [Adresy] a JOIN [Osoby] o ON o.[OsobaID] = a.[OsobaID] ORDER BY a.[AdresID]");
-            Assert.Equal("Kowalski Kraków", dt.Rows[0]["Nazwisko"] + " " + dt.Rows[0]["Miasto"]);
-            Assert.Equal("Nowak Gdańsk", dt.Rows[1]["Nazwisko"] + " " + dt.Rows[1]["Miasto"]);
+            DataTable dt = db.ExecuteDataTable("SELECT a.[OsobaID], o.[Nazwisko], a.[Miasto] FROM [Adresy] a JOIN [Osoby] o ON o.[OsobaID] = a.[OsobaID] ORDER BY a.[AdresID]");
+            Assert.Equal(new[] { "1 Kowalski Kraków", "2 Wiśniewska Poznań", "3 Nowak Gdańsk", "4 Nowak Gdańsk" },
+                dt.Rows.Cast<DataRow>().Select(r => r[0] + " " + r[1] + " " + r[2]));
         }
 
         [Fact]

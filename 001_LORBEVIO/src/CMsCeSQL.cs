@@ -376,9 +376,9 @@ namespace LORBEVIO
                         else
                         {
                             myCommand.CommandText = cs;
-                            // The parameter is added to the shared command each time a statement
-                            // mentions @lastid, so the parameters stay on the command for the
-                            // statements that follow.
+                            // Parameters are cleared on every statement, so that each one carries
+                            // only its own @lastid.
+                            myCommand.Parameters.Clear();
                             if (cs.IndexOf("@lastid") >= 0)
                                 myCommand.Parameters.Add("@lastid", SqlDbType.Int).Value = lastid;
                             myCommand.ExecuteNonQuery();
