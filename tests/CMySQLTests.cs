@@ -83,6 +83,22 @@ namespace Tests
         }
 
         [Fact]
+        public void Parameters_keep_their_SQL_Server_types()
+        {
+            db.ExecuteNonQuery("CREATE TABLE [Typy] ([V] varchar(20) NULL, [D] numeric(20,4) NULL, [M] money NULL, [S] smallint NULL, [B] bit NULL, [I] longblob NULL);");
+            Command insert = new Command("INSERT INTO [Typy] ([V], [D], [M], [S], [B], [I]) VALUES (@V, @D, @M, @S, @B, @I)");
+            insert.AddParameter("@V", SqlDbType.VarChar, "abc");
+            insert.AddParameter("@D", SqlDbType.Decimal, 1234567890123456.1234m);
+            insert.AddParameter("@M", SqlDbType.Money, 12.5m);
+            insert.AddParameter("@S", SqlDbType.SmallInt, (short)500);
+            insert.AddParameter("@B", SqlDbType.Bit, true);
+            insert.AddParameter("@I", SqlDbType.Image, new byte[] { 1, 2, 3 });
+            Assert.Empty(Dialogs.Answer(() => db.ExecuteNonQuery(insert), Dialogs.Click("Przerwij")));
+            Assert.Equal(new object[] { "abc", 1234567890123456.1234m, 12.5m, (short)500, true, new byte[] { 1, 2, 3 } },
+                db.ExecuteDataTable("SELECT * FROM [Typy]").Rows[0].ItemArray);
+        }
+
+        [Fact]
         public void ExecuteNonQueryTry_returns_false_without_a_dialog()
         {
             bool result = true;

@@ -358,6 +358,11 @@ namespace LORBEVIO
                 switch (param[i].SqlDbType)
                 {
                     case System.Data.SqlDbType.NVarChar:
+                    case System.Data.SqlDbType.VarChar:
+                    case System.Data.SqlDbType.NChar:
+                    case System.Data.SqlDbType.Char:
+                    case System.Data.SqlDbType.NText:
+                    case System.Data.SqlDbType.Text:
                         sqldbtype = MySqlDbType.VarChar;
                          break;
                     case System.Data.SqlDbType.DateTime:
@@ -366,10 +371,25 @@ namespace LORBEVIO
                     case System.Data.SqlDbType.TinyInt:
                         sqldbtype = MySqlDbType.UByte;
                         break;
-                    // SmallInt is mapped to MySqlDbType.Byte, a signed 8-bit type, so values
-                    // outside -128..127 do not fit.
                     case System.Data.SqlDbType.SmallInt:
-                        sqldbtype = MySqlDbType.Byte;
+                        sqldbtype = MySqlDbType.Int16;
+                        break;
+                    case System.Data.SqlDbType.Int:
+                        sqldbtype = MySqlDbType.Int32;
+                        break;
+                    case System.Data.SqlDbType.BigInt:
+                        sqldbtype = MySqlDbType.Int64;
+                        break;
+                    case System.Data.SqlDbType.Bit:
+                        sqldbtype = MySqlDbType.Bit;
+                        break;
+                    case System.Data.SqlDbType.Decimal:
+                    case System.Data.SqlDbType.Money:
+                        sqldbtype = MySqlDbType.Decimal;
+                        break;
+                    case System.Data.SqlDbType.Image:
+                    case System.Data.SqlDbType.VarBinary:
+                        sqldbtype = MySqlDbType.LongBlob;
                         break;
 
                     default:
