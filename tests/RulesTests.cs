@@ -19,6 +19,7 @@ namespace Tests
             Assert.Equal("UPDATE t SET a=?a, b = ?b WHERE c IN (?c,@d) AND e = 'x' AND f = NOW()",
                 db.ImportCommText("UPDATE t SET a=@a, b = @b WHERE c IN (@c,@d) AND e = N'x' AND f = GETDATE()"));
             Assert.Equal("SELECT year(d), numeric(2) FROM t WHERE tinyint(3) unsigned = 1", db.ImportCommText("SELECT DATEPART(yy,d), money(2) FROM t WHERE tinyint = 1"));
+            Assert.Equal("ALTER TABLE `Orbita` ADD `Habit` TINYINT(1)", db.ImportCommText("ALTER TABLE [Orbita] ADD [Habit] bit"));
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Data;
 using System.Data.SqlTypes;
 using System.Data.SqlClient;
@@ -253,8 +254,8 @@ namespace LORBEVIO
             commText = commText.Replace("money", "numeric(13,4)");
             commText = commText.Replace("ALTER COLUMN", "MODIFY COLUMN");
             commText = commText.Replace("ntext", "text");
-            // Matches "bit" anywhere in the text, including inside longer identifiers and words.
-            commText = commText.Replace("bit", "TINYINT(1)");
+            // Matches "bit" as a whole word, not inside longer identifiers and words.
+            commText = Regex.Replace(commText, @"\bbit\b", "TINYINT(1)");
             // The whole GETDATE default clause is removed before the general GETDATE() to NOW()
             // replacement, so such columns end up with no default at all.
             commText = commText.Replace("DEFAULT (GETDATE())", "");
@@ -267,10 +268,10 @@ namespace LORBEVIO
             commText = commText.Replace("DATEPART(hh,", "hour(");
             commText = commText.Replace("DATEPART(mi,", "minute(");
             commText = commText.Replace("@@identity", "LAST_INSERT_ID()");
-            // In any statement containing CREATE TABLE, every ";" gets the InnoDB engine clause,
-            // including semicolons that belong to other statements in the same text.
+            // The ";" that ends each CREATE TABLE statement gets the InnoDB engine clause; the
+            // semicolons of other statements in the same text are left as they are.
             if(commText.IndexOf("CREATE TABLE")>=0)
-                commText = commText.Replace(";", " ENGINE = INNODB;");
+                commText = Regex.Replace(commText, "(CREATE TABLE[^;]*);", "$1 ENGINE = INNODB;");
             return commText;
         }
 
