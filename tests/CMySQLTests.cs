@@ -185,6 +185,11 @@ namespace Tests
             Dialogs.Answer(() => wynik = db.Import(plik), Dialogs.Pick(mysql));
             Assert.True(wynik);
             Assert.Equal("Wiśniewska 30", db.ExecuteDataTable("SELECT [Nazwisko], [Wiek] FROM [Osoby]").Rows[0].ItemArray.Aggregate((a, b) => a + " " + b));
+
+            // A dump that mysqldump refuses (here a wrong password) is no backup.
+            CMySQL other = new CMySQL();
+            other.Connect(Host, User, "złe hasło", Baza, false);
+            Assert.False(other.Export(plik));
         }
 
         [Fact]

@@ -202,6 +202,7 @@ namespace LORBEVIO
             catch (Exception ex)
             {
                 err = String.Format(LocRM.GetString("connect.error") + ":\r\n- {0}\r\n- {1}", ex.Message, ex.InnerException);
+                Disconnect();
                 return null;
             }
         }
@@ -535,8 +536,8 @@ namespace LORBEVIO
                     SetParameters(comm, comment.KWParameterCollection);
                     DataTable dataTable = new DataTable();
                     MySqlDataReader reader = comm.ExecuteReader();
-                    dataTable.Load(reader);
-                    reader.Close();
+                    try { dataTable.Load(reader); }
+                    finally { reader.Close(); }
 
                     if (frm != null)
                         frm.Dispose();
@@ -585,12 +586,13 @@ namespace LORBEVIO
                     MySqlDataAdapter mdda = new MySqlDataAdapter(comm);
                     mdda.Fill(dataSet);
 
+                    // Throws if the command produced no result set. That falls into the retry
+                    // dialog like any other error, so the form is disposed only after it.
+                    DataTable dataTable = dataSet.Tables[0];
                     if (frm != null)
                         frm.Dispose();
 
-                    // Throws if the command produced no result set. That falls into the retry
-                    // dialog like any other error.
-                    return dataSet.Tables[0];
+                    return dataTable;
 
                 }
                 catch (Exception ex)
@@ -830,10 +832,11 @@ namespace LORBEVIO
                 p.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Minimized;
                 ShowWindow(p.MainWindowHandle, 2);
                 // Standard output is drained before WaitForExit, so the child cannot block on a
-                // full pipe buffer. The dump itself goes to the file named by -r.
+                // full pipe buffer. The dump itself goes to the file named by -r; a dump that
+                // failed (wrong password or host) exits with a non-zero code.
                 p.StandardOutput.ReadToEnd();
                 p.WaitForExit();
-                return true;
+                return p.ExitCode == 0;
 
             }
 
@@ -899,12 +902,12 @@ namespace LORBEVIO
                 System.Diagnostics.Process p = System.Diagnostics.Process.Start(info);
 
 
-                // This blocks until mysql finishes. The wait form is therefore only shown after
-                // the restore is already done.
-                p.StandardOutput.ReadToEnd();
+                // The wait form is shown before reading the output, which blocks until mysql
+                // finishes.
                 InfoWczytujeForm frm = new InfoWczytujeForm(T("wait.backup"));
                 frm.Show();
                 frm.Update();
+                p.StandardOutput.ReadToEnd();
                 p.WaitForExit();
                 frm.Dispose();
                 frm.Close();
