@@ -157,6 +157,13 @@ namespace Tests
                 Assert.True(ce.Import(copy));
                 Assert.True(ce.Connect());
                 Assert.Equal("Kowalski", ce.ExecuteScalar("SELECT [Nazwisko] FROM [Osoby]"));
+
+                // A file that can't be copied leaves the database as it was.
+                bool wynik = true;
+                Assert.Single(Dialogs.Answer(() => wynik = ce.Import(Path.Combine(dir, "brak.sdf")), Dialogs.Close));
+                Assert.False(wynik);
+                Assert.True(ce.Connect());
+                Assert.Equal("Kowalski", ce.ExecuteScalar("SELECT [Nazwisko] FROM [Osoby]"));
             }
             finally
             {

@@ -228,7 +228,7 @@ namespace LORBEVIO
                     switch (param[i].SqlDbType)
                     {
                         case SqlDbType.SmallInt:
-                            comm.Parameters.Add(param[i].ParameterName, param[i].SqlDbType).Value = System.Data.SqlTypes.SqlBytes.Null;
+                            comm.Parameters.Add(param[i].ParameterName, param[i].SqlDbType).Value = System.Data.SqlTypes.SqlInt16.Null;
                             break;
                         case SqlDbType.Int:
                             comm.Parameters.Add(param[i].ParameterName, param[i].SqlDbType).Value = System.Data.SqlTypes.SqlInt32.Null;
@@ -310,8 +310,8 @@ namespace LORBEVIO
                 // On error the dialog is shown, and the table returned is empty or only partly
                 // loaded rather than null.
                 SqlCeDataReader reader = sqlcomm.ExecuteReader();
-                 dt.Load(reader);
-                 reader.Close();
+                 try { dt.Load(reader); }
+                 finally { reader.Close(); }
                 err = "";
             }
             catch (Exception ex)
@@ -535,10 +535,9 @@ namespace LORBEVIO
             {
                 string baza1 = System.Windows.Forms.Application.StartupPath + @"\" + baza + ".sdf";
                 Disconnect();
-                // If the delete succeeds and the copy then fails, the database file is left
-                // missing.
-                File.Delete(baza1);
-                File.Copy(FileName, baza1);
+                // The copy overwrites the database file, so a file that can't be copied leaves
+                // the database as it was.
+                File.Copy(FileName, baza1, true);
                 return true;
             }
             catch (Exception ex)
