@@ -41,7 +41,7 @@ namespace Tests
                 new KWParameter("@t", SqlDbType.DateTime, null),
                 new KWParameter("@v", SqlDbType.Int, 7) });
             Assert.Equal(SqlInt32.Null, comm.Parameters["@i"].Value);
-            Assert.True(((SqlBytes)comm.Parameters["@s"].Value).IsNull);
+            Assert.Equal(SqlInt16.Null, comm.Parameters["@s"].Value);
             Assert.Equal(SqlDecimal.Null, comm.Parameters["@d"].Value);
             Assert.Equal("", comm.Parameters["@n"].Value);
             Assert.Equal(SqlBoolean.Null, comm.Parameters["@b"].Value);

@@ -289,7 +289,7 @@ namespace LORBEVIO
                     switch (param[i].SqlDbType)
                     {
                         case SqlDbType.SmallInt:
-                            comm.Parameters.Add(param[i].ParameterName, param[i].SqlDbType).Value = System.Data.SqlTypes.SqlBytes.Null;
+                            comm.Parameters.Add(param[i].ParameterName, param[i].SqlDbType).Value = System.Data.SqlTypes.SqlInt16.Null;
                             break;
                         case SqlDbType.Int:
                             comm.Parameters.Add(param[i].ParameterName, param[i].SqlDbType).Value = System.Data.SqlTypes.SqlInt32.Null;
@@ -421,11 +421,11 @@ namespace LORBEVIO
                     SetParameters(comm, comment.KWParameterCollection);
                     DataTable dTable = new DataTable();
 
-                    // The reader is closed before returning because the shared connection can have
-                    // only one open reader.
+                    // The reader is closed before returning, also when loading fails, because the
+                    // shared connection can have only one open reader.
                     SqlDataReader rea = comm.ExecuteReader();
-                    dTable.Load(rea);
-                    rea.Close();
+                    try { dTable.Load(rea); }
+                    finally { rea.Close(); }
 
                     if (komunikat != null) komunikat.Dispose();
                     return dTable;
@@ -528,18 +528,23 @@ namespace LORBEVIO
                 string ent = "";
                 try
                 {
+                    int lastid = 0;
                     foreach (string s in sql)
                     {
                         ent = s;
                         if (s == "SET @lastid")
                         {
-                            sqlCommand.CommandText = "DECLARE @identity = @@identity";
+                            sqlCommand.CommandText = "SELECT @@identity";
+                            lastid = Convert.ToInt32(sqlCommand.ExecuteScalar());
                         }
                         else
                         {
                             sqlCommand.CommandText = s;
+                            sqlCommand.Parameters.Clear();
+                            if (s.IndexOf("@lastid") >= 0)
+                                sqlCommand.Parameters.Add("@lastid", System.Data.SqlDbType.Int).Value = lastid;
+                            sqlCommand.ExecuteNonQuery();
                         }
-                        sqlCommand.ExecuteNonQuery();
                     }
                     sqlTransaction.Commit();
                     if (komunikat != null) komunikat.Dispose();
@@ -718,7 +723,7 @@ namespace LORBEVIO
             else
                 connString = "Data Source=" + host + "; Integrated Security=True;User Instance=True;";
 
-            // Keeps the host so it can be put back if the restore fails.
+            // Keeps the host so it can be put back after the restore, whether it fails or not.
             string ipHotel = host;
 
             try
@@ -732,6 +737,7 @@ namespace LORBEVIO
                 conn.Open();
                 comm.ExecuteNonQuery();
                 Disconnect();
+                host = ipHotel;
             }
             catch (Exception ex)
             {
