@@ -96,9 +96,12 @@ namespace Tests
             DataBase.Basic.ExecuteNonQuery("INSERT INTO [TypSzkolenia] ([Nazwa], [Dni], [Lat], [SwiadectwoID]) VALUES ('BHP', 1, 1, 1)");
             DodajTypSzkoleniaForm form = Otworz();
             Kliknij(form, "usunBtn_Click");
+            // A removed row, still in the table until OK, doesn't stop Dodaj.
+            Wpisz(form, "PPOŻ", 1, "");
+            Assert.Empty(Kliknij(form, "dodajBtn_Click"));
             Assert.Empty(Kliknij(form, "zastosujBtn_Click"));
-            Assert.Equal(false, Scalar("SELECT [Active] FROM [TypSzkolenia]"));
-            Assert.Empty(CSzkolenia.GetTableSzkolenia().Rows);
+            Assert.Equal(false, Scalar("SELECT [Active] FROM [TypSzkolenia] WHERE [Nazwa] = 'BHP'"));
+            Assert.Equal(new[] { "PPOŻ" }, CSzkolenia.GetTableSzkolenia().Rows.Cast<DataRow>().Select(r => r["Nazwa"]));
         }
 
         [Fact]

@@ -40,10 +40,11 @@ namespace KSzkol
                 MessageBox.Show("Uzupełnij wszystkie pola");
                 return;
             }
-            // Names must differ exactly: the comparison is case-sensitive and does not trim.
+            // Names must differ exactly: the comparison is case-sensitive and does not trim. Rows
+            // removed with Usuń are still in the table until OK, and are passed over.
             foreach (DataRow r in tab.Rows)
             {
-                if (nazwaTextBox.Text == r["Nazwa"].ToString())
+                if (r.RowState != DataRowState.Deleted && nazwaTextBox.Text == r["Nazwa"].ToString())
                 {
                     MessageBox.Show("Rodzaj szkolenia o tej nazwie już istnieje.");
                     return;
