@@ -78,6 +78,15 @@ namespace Tests
         }
 
         [Fact]
+        public void GetTable2_lists_the_courses_of_one_year_or_all_by_their_start()
+        {
+            DataTable zRoku = null, wszystkie = null;
+            Assert.Empty(Dialogs.Answer(() => { zRoku = CKlient.GetTable2(rok); wszystkie = CKlient.GetTable2(null); }));
+            Assert.Equal(new object[] { "1/" + rok, "2/" + rok }, zRoku.Rows.Cast<DataRow>().Select(r => r["SzkolenieNr"]));
+            Assert.Equal(new object[] { "1/" + (rok - 1), "1/" + rok, "2/" + rok }, wszystkie.Rows.Cast<DataRow>().Select(r => r["SzkolenieNr"]));
+        }
+
+        [Fact]
         public void The_main_window_filters_the_history_and_numbers_what_it_shows()
         {
             MDIMain main = Start();

@@ -206,8 +206,8 @@ SELECT     Klienci.KlientID, Klienci.Nazwisko, Klienci.Imie, Klienci.Firma from 
 
 
         /// <summary>
-        /// Lists courses, optionally only those starting in the year odRoku, using the same
-        /// half-open range as GetTable.
+        /// Lists courses by their start, optionally only those starting in the year odRoku, using
+        /// the same half-open range as GetTable.
         /// </summary>
         public static DataTable GetTable2(int? odRoku)
         {
@@ -218,7 +218,7 @@ FROM            Szkolenia LEFT OUTER JOIN
             if (odRoku != null)
                 sql += " WHERE Szkolenia.DateS >= @DataS AND Szkolenia.DateS < @DataK";
 
-            sql += @"ORDER BY Klienci.Nazwisko, Klienci.KlientID, DataWaznosci";
+            sql += @" ORDER BY Szkolenia.DateS";
 
             LORBEVIO.Command zapytanie = new Command(sql);
             if (odRoku != null)
