@@ -219,6 +219,10 @@ namespace Tests
             Assert.Equal(2, firmy.SelectedValue);
             CFirma.FillComboBox2(aktywne);
             Assert.Equal(new object[] { "Alfa", "Zeta" }, ((DataTable)aktywne.DataSource).Rows.Cast<DataRow>().Select(r => r["Nazwa"]));
+            // A list that can't be typed in has no highlighted text: the item's text is compared.
+            aktywne.DropDownStyle = ComboBoxStyle.DropDownList;
+            CFirma.SelectComboBox(aktywne, "Zeta");
+            Assert.Equal(1, aktywne.SelectedValue);
             CFirma.SelectComboBox(aktywne, 1);
             Assert.Equal("Zeta", aktywne.Text);
             CTypySzkolenia.FillComboBox(typy);

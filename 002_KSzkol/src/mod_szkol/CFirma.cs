@@ -147,7 +147,7 @@ namespace KSzkol.mod_szkol
             for (int i = 0; i < cb.Items.Count; i++)
             {
                 cb.SelectedIndex = i;
-                if (cb.SelectedText == nazwa) return;
+                if (cb.Text == nazwa) return;
             }
             cb.SelectedIndex = 0;
         }
