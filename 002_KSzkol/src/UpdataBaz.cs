@@ -247,6 +247,22 @@ ALTER TABLE [Szkolenia] DROP COLUMN [Cena]");
 ALTER TABLE [SzkolKlienta] DROP COLUMN [Cena]");
                 DataBase.Basic.ExecuteNonQueryTry(@"
 ALTER TABLE [Szkolenia] DROP COLUMN [ProwadzacyID2]");
+
+                // The keys and indexes dropped above are put back under their names, so that a retry
+                // can drop them again; one that still stands makes its Try fail, and nothing else.
+                if (DataBase.Basic is CMsSQL)
+                {
+                    DataBase.Basic.ExecuteNonQueryTry("ALTER TABLE [Szkolenia] ADD CONSTRAINT Pk_Szkolenia PRIMARY KEY CLUSTERED (SzkolenieNr)");
+                }
+                else
+                {
+                    DataBase.Basic.ExecuteNonQueryTry("ALTER TABLE [Szkolenia] ADD CONSTRAINT PK__Szkolenia__0000000000000087 PRIMARY KEY ([SzkolenieNr])");
+                    DataBase.Basic.ExecuteNonQueryTry("CREATE UNIQUE INDEX UQ_Szkolenia_SwiadectwoID ON [Szkolenia] ([SzkolenieNr])");
+                    DataBase.Basic.ExecuteNonQueryTry("ALTER TABLE [SzkolKlienta] ADD CONSTRAINT PK__SzkolKlienta__000000000000008C PRIMARY KEY ([KursantNr])");
+                    DataBase.Basic.ExecuteNonQueryTry("CREATE UNIQUE INDEX UQ_SzkolKlienta_SwiadectwoID ON [SzkolKlienta] ([KursantNr])");
+                }
+                DataBase.Basic.ExecuteNonQueryTry("ALTER TABLE [SzkolKLienta] ADD CONSTRAINT FK_SzkolKlienta_Szkolenia FOREIGN KEY(SzkolenieNr)" +
+                                            "REFERENCES Szkolenia(SzkolenieNr)");
                 return false;
             }
         }
