@@ -166,8 +166,8 @@ where KursantNr=@KursantNr";
             c = new Command(sql);
             c.AddParameter("@KursantNr", SqlDbType.NVarChar, KursantNr);
             c.AddParameter("@SzkolenieNr", SqlDbType.NVarChar, SzkolenieNr);
-            c.AddParameter("@KlientID", SqlDbType.NVarChar, cKlient.KlientID);
-            c.AddParameter("@Cena", SqlDbType.NVarChar, Cena);
+            c.AddParameter("@KlientID", SqlDbType.Int, cKlient.KlientID);
+            c.AddParameter("@Cena", SqlDbType.Decimal, Cena);
             Basic.ExecuteNonQuery(c);
         }
 
