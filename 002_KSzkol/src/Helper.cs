@@ -171,19 +171,17 @@ namespace KSzkol
                 bs.DataSource = tabCou;
                 bs.Sort = "Text";
                 tabCou.DefaultView.Sort = "Text";
-                // The default view is sorted too, yet the loop below walks tabCou.Rows, which
-                // keeps insertion order, so the Ribbon list is not alphabetical.
+                // The loop below walks the sorted default view, so the Ribbon list is alphabetical.
                 int positionPL = 0;
                 // the following is done to have polish at the front of combo box
-                foreach (DataRow dr in tabCou.Rows)
+                foreach (DataRowView dr in tabCou.DefaultView)
                 {
                     RibbonButton combItem = new RibbonButton();
                     combItem.Text = dr["Text"].ToString();
                     combItem.Value = dr["Value"].ToString();
-                    // Polska is found by its rendered display text, which depends on the display
-                    // language of the machine; if no row matches, positionPL stays 0 and the first
-                    // item is selected.
-                    if (combItem.Text == "Polska   (Polska)")
+                    // Polska is found by its code, whatever the display language of the machine; if
+                    // no row matches, positionPL stays 0 and the first item is selected.
+                    if (combItem.Value == "pl")
                         positionPL = cBox.DropDownItems.Count;
                     cBox.DropDownItems.Add(combItem);
                 }

@@ -143,6 +143,7 @@ namespace KSzkol
             DodajPrzydzialForm dodajPrzydzialForm = new DodajPrzydzialForm(row);
             dodajPrzydzialForm.Text = "Przydziel nowego osobę do szkolenia";
             dodajPrzydzialForm.ShowDialog();
+            dodajPrzydzialForm.Dispose();
 
         }
 

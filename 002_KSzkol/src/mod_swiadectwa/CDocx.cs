@@ -58,8 +58,8 @@ namespace KSzkol.mod_swiadectwa
                     System.Diagnostics.Process.Start(info);
                 }
             }
-            catch (Exception) {
-                MessageBox.Show("Wzór świadectwa nie jest poprawny. Plik powinien być zapisany z rozszerzeniem .docx. Aby wydrukować świadectwo zamień zapisz jego wzór w odpowiednim formacie.", "Błąd odczytu pliku");
+            catch (Exception ex) {
+                MessageBox.Show("Wzór świadectwa nie jest poprawny. Plik powinien być zapisany z rozszerzeniem .docx. Aby wydrukować świadectwo zamień zapisz jego wzór w odpowiednim formacie.\r\n\r\n" + ex.Message, "Błąd odczytu pliku");
             }
 
         }
@@ -83,8 +83,8 @@ namespace KSzkol.mod_swiadectwa
                     System.Diagnostics.Process.Start(info);
                 }
             }
-            catch (Exception) {
-                MessageBox.Show("Wzór świadectwa nie jest poprawny. Plik powinien być zapisany z rozszerzeniem .docx. Aby wydrukować świadectwo zamień zapisz jego wzór w odpowiednim formacie.", "Błąd odczytu pliku");
+            catch (Exception ex) {
+                MessageBox.Show("Wzór świadectwa nie jest poprawny. Plik powinien być zapisany z rozszerzeniem .docx. Aby wydrukować świadectwo zamień zapisz jego wzór w odpowiednim formacie.\r\n\r\n" + ex.Message, "Błąd odczytu pliku");
             }
 
         }

@@ -86,18 +86,16 @@ namespace KSzkol.mod_swiadectwa
                 // A NULL DocFile or a missing row makes doc null, so the Write below throws and
                 // the catch returns false.
                 byte[] doc = (byte[])DataBase.Basic.ExecuteScalar(cmd);
-                FileStream fs = new FileStream(pathFile, System.IO.FileMode.Create);
-                fs.Write(doc, 0, doc.Length);
-                fs.Close();
+                using (FileStream fs = new FileStream(pathFile, System.IO.FileMode.Create))
+                    fs.Write(doc, 0, doc.Length);
 
                 // Without XDoc the second write below goes to the same path and simply rewrites
                 // the same bytes.
                 if (Settings.Main.Drukuj == "XDoc")
                     pathFile += "x";
 
-                fs = new FileStream(pathFile, System.IO.FileMode.Create);
-                fs.Write(doc, 0, doc.Length);
-                fs.Close();
+                using (FileStream fs = new FileStream(pathFile, System.IO.FileMode.Create))
+                    fs.Write(doc, 0, doc.Length);
 
                 return true;
             }
@@ -122,7 +120,7 @@ namespace KSzkol.mod_swiadectwa
                     return false;
                 }
 
-                FileStream fs = new FileStream(pathFile, System.IO.FileMode.Open);
+                FileStream fs = new FileStream(pathFile, System.IO.FileMode.Open, FileAccess.Read);
                 byte[] doc = new byte[fs.Length];
                 // A single Read call is relied on to fill the whole buffer; the length comes from
                 // fs.Length taken just before.

@@ -27,7 +27,7 @@ namespace KSzkol.mod_szkol
                 if (!File.Exists(pathFile)) 
                     return null;
 
-                FileStream fs = new FileStream(pathFile, System.IO.FileMode.Open);
+                FileStream fs = new FileStream(pathFile, System.IO.FileMode.Open, FileAccess.Read);
                 byte[] doc = new byte[fs.Length];
                 fs.Read(doc, 0, doc.Length);
                 fs.Close();
@@ -128,16 +128,14 @@ WHERE DziennikID = @DziennikID";
                 cmd.AddParameter("@DziennikID", System.Data.SqlDbType.Int, DziennikID);
 
                 byte[] doc = (byte[])DataBase.Basic.ExecuteScalar(cmd);
-                FileStream fs = new FileStream(pathFile, System.IO.FileMode.Create);
-                fs.Write(doc, 0, doc.Length);
-                fs.Close();
+                using (FileStream fs = new FileStream(pathFile, System.IO.FileMode.Create))
+                    fs.Write(doc, 0, doc.Length);
 
                 if (Settings.Main.Drukuj == "XDoc")
                     pathFile += "x";
 
-                fs = new FileStream(pathFile, System.IO.FileMode.Create);
-                fs.Write(doc, 0, doc.Length);
-                fs.Close();
+                using (FileStream fs = new FileStream(pathFile, System.IO.FileMode.Create))
+                    fs.Write(doc, 0, doc.Length);
 
                 return true;
             }
