@@ -293,10 +293,7 @@ namespace LORBEVIO
             SetParameters(sqlcomm, comment.KWParameterCollection);
             // The command is built before the connection check, but it is not run until after it.
             CheckConn(true);
-            object helpObj = new object();
-            helpObj = sqlcomm.ExecuteScalar();
-            return helpObj;
-           
+            return sqlcomm.ExecuteScalar();
         }
         public override System.Data.DataTable ExecuteDataTable(Command comment)
         {

@@ -385,8 +385,7 @@ namespace LORBEVIO
                     SqlCommand comm = new SqlCommand(ImportCommText(comment.CommText), conn);
                     SetParameters(comm, comment.KWParameterCollection);
 
-                    object ret = new object();
-                    ret = comm.ExecuteScalar();
+                    object ret = comm.ExecuteScalar();
 
                     if (komunikat != null) komunikat.Dispose();
                     return ret;
@@ -548,8 +547,7 @@ namespace LORBEVIO
                     }
                     sqlTransaction.Commit();
                     if (komunikat != null) komunikat.Dispose();
-                    bool result = true;
-                    return result;
+                    return true;
                 }
                 catch (Exception ex)
                 {
@@ -562,22 +560,19 @@ namespace LORBEVIO
                     catch
                     {
                     }
-                    bool flag = komunikat == null;
-                    if (flag)
+                    if (komunikat == null)
                     {
                         komunikat = new ErrorForm(T("execute.error"), "Trans: " + ent, ex.ToString(),
                                                        new Command(ent));
                     }
-                    bool flag2 = !komunikat.Visible;
-                    if (flag2)
+                    if (!komunikat.Visible)
                     {
                         // Unlike the single-command methods, the dialog is shown modally, so the
                         // retry waits for the user. Abort returns false instead of throwing.
                         komunikat.ShowDialog();
                     }
                     komunikat.White();
-                    bool flag3 = komunikat.DialogResult == DialogResult.Abort;
-                    if (flag3)
+                    if (komunikat.DialogResult == DialogResult.Abort)
                     {
                         AbortApplication();
                         return false;
@@ -623,9 +618,7 @@ namespace LORBEVIO
                     }
                     sqlTransaction.Commit();
                     if (komunikat != null) komunikat.Dispose();
-                    bool result = true;
-
-                    return result;
+                    return true;
                 }
                 catch (Exception ex)
                 {
@@ -636,19 +629,16 @@ namespace LORBEVIO
                     catch
                     {
                     }
-                    bool flag = komunikat == null;
-                    if (flag)
+                    if (komunikat == null)
                     {
                         komunikat = new ErrorForm(T("execute.error"), "Trans: " + ent, ex.ToString(), currentCommand);
                     }
-                    bool flag2 = !komunikat.Visible;
-                    if (flag2)
+                    if (!komunikat.Visible)
                     {
                         komunikat.ShowDialog();
                     }
                     komunikat.White();
-                    bool flag3 = komunikat.DialogResult == DialogResult.Abort;
-                    if (flag3)
+                    if (komunikat.DialogResult == DialogResult.Abort)
                     {
                         AbortApplication();
                         return false;

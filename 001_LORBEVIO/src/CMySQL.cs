@@ -412,8 +412,7 @@ namespace LORBEVIO
                 Czekaj();
                 CheckConn(true);
 
-                MySqlCommand comm=null;
-                comm = new MySqlCommand(ImportCommText(comment.CommText), conn);
+                MySqlCommand comm = new MySqlCommand(ImportCommText(comment.CommText), conn);
                 SetParameters(comm, comment.KWParameterCollection);
                 comm.ExecuteNonQuery();
                 return true;
@@ -442,8 +441,7 @@ namespace LORBEVIO
                 {
                     Czekaj();
                     CheckConn(true);
-                    MySqlCommand comm;
-                    comm = new MySqlCommand(ImportCommText(comment.CommText), conn);
+                    MySqlCommand comm = new MySqlCommand(ImportCommText(comment.CommText), conn);
                     SetParameters(comm, comment.KWParameterCollection);
                     
                     int i = comm.ExecuteNonQuery();
@@ -489,11 +487,9 @@ namespace LORBEVIO
                 {
                     Czekaj();
                     CheckConn(true);
-                    MySqlCommand comm;
-                    comm = new MySqlCommand(ImportCommText(comment.CommText), conn);
+                    MySqlCommand comm = new MySqlCommand(ImportCommText(comment.CommText), conn);
                     SetParameters(comm, comment.KWParameterCollection);
-                    object o = new object();
-                    o = comm.ExecuteScalar();
+                    object o = comm.ExecuteScalar();
 
                     if (frm != null)
                         frm.Dispose();
@@ -531,8 +527,7 @@ namespace LORBEVIO
                 {
                     Czekaj();
                     CheckConn(true);
-                    MySqlCommand comm;
-                    comm = new MySqlCommand(ImportCommText(comment.CommText), conn);
+                    MySqlCommand comm = new MySqlCommand(ImportCommText(comment.CommText), conn);
                     SetParameters(comm, comment.KWParameterCollection);
                     DataTable dataTable = new DataTable();
                     MySqlDataReader reader = comm.ExecuteReader();
@@ -579,8 +574,7 @@ namespace LORBEVIO
                 {
                     Czekaj();
                     CheckConn(true);
-                    MySqlCommand comm;
-                    comm = new MySqlCommand(ImportCommText(comment.CommText), conn);
+                    MySqlCommand comm = new MySqlCommand(ImportCommText(comment.CommText), conn);
                     SetParameters(comm, comment.KWParameterCollection);
                     DataSet dataSet = new DataSet();
                     MySqlDataAdapter mdda = new MySqlDataAdapter(comm);
