@@ -34,7 +34,7 @@ namespace KSzkol.mod_swiadectwa
         /// </summary>
         public static bool Usun(int SwiadectwoID)
         {
-            if ((DialogResult)MessageBox.Show("Czy jesteś pewien, że chcesz usunąć zaznaczoną pozycję?",
+            if (MessageBox.Show("Czy jesteś pewien, że chcesz usunąć zaznaczoną pozycję?",
                 "Uwaga", System.Windows.Forms.MessageBoxButtons.YesNo,
                 System.Windows.Forms.MessageBoxIcon.Question) == DialogResult.No) return false;
             int res = 0;
@@ -151,9 +151,9 @@ namespace KSzkol.mod_swiadectwa
                 // The binary parameter type depends on the database backend: VarBinary for CMsSQL,
                 // Image for every other backend.
                 if (DataBase.Basic is CMsSQL)
-                    cmd.AddParameter("DocFile", System.Data.SqlDbType.VarBinary, (object)doc);
+                    cmd.AddParameter("DocFile", System.Data.SqlDbType.VarBinary, doc);
                 else
-                    cmd.AddParameter("DocFile", System.Data.SqlDbType.Image, (object)doc);
+                    cmd.AddParameter("DocFile", System.Data.SqlDbType.Image, doc);
 
                 if (DataBase.Basic.ExecuteNonQuery(cmd) == 1)
                     return true;

@@ -54,9 +54,9 @@ WHERE DziennikID = @DziennikID";
 
 
                 if (DataBase.Basic is CMsSQL)
-                    cmd.AddParameter("DocFile", System.Data.SqlDbType.VarBinary, (object)doc);
+                    cmd.AddParameter("DocFile", System.Data.SqlDbType.VarBinary, doc);
                 else
-                    cmd.AddParameter("DocFile", System.Data.SqlDbType.Image, (object)doc);
+                    cmd.AddParameter("DocFile", System.Data.SqlDbType.Image, doc);
 
                 if (DataBase.Basic.ExecuteNonQuery(cmd) == 1)
                 {
