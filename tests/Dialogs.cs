@@ -10,7 +10,7 @@ namespace Tests
 {
     /// <summary>
     /// Answers the windows that a call opens (message boxes, file dialogs, ErrorForm), the newest
-    /// first, each answer in turn, and returns their texts. The call's own modal loop, or ErrorForm.White, pumps the timer
+    /// first, each answer in turn, and returns their texts. The call's own modal loop, or ErrorForm.Wait, pumps the timer
     /// that answers; a window beyond the answers given is closed, so a test fails instead of hanging.
     /// </summary>
     static class Dialogs

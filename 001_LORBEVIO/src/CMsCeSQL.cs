@@ -399,7 +399,7 @@ namespace LORBEVIO
                         ef = new ErrorForm(LocRM.GetString("execute.error"), "Trans: " + s, ex.ToString(), new Command(s));
                     if (!ef.Visible)
                         ef.ShowDialog();
-                    ef.White();
+                    ef.Wait();
                     // Abort calls the application-level abort handler; any other result loops back
                     // and retries.
                     if (ef.DialogResult == System.Windows.Forms.DialogResult.Abort)
@@ -459,7 +459,7 @@ namespace LORBEVIO
                         ef = new ErrorForm(LocRM.GetString("execute.error"), "Trans: " + s, ex.ToString(), com);
                     if (!ef.Visible)
                         ef.ShowDialog();
-                    ef.White();
+                    ef.Wait();
                     if (ef.DialogResult == System.Windows.Forms.DialogResult.Abort)
                     {
                         AbortApplication.Invoke();

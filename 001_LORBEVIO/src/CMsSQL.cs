@@ -362,7 +362,7 @@ namespace LORBEVIO
                         komunikat = new ErrorForm(CAbstractDataBase.T("execute.error"), comment.CommText, e.ToString(), comment);
 
                     if (!komunikat.Visible) komunikat.Show();
-                    komunikat.White();
+                    komunikat.Wait();
 
                     if (komunikat.DialogResult == DialogResult.Abort)
                     {
@@ -396,7 +396,7 @@ namespace LORBEVIO
                         komunikat = new ErrorForm(CAbstractDataBase.T("execute.error"), comment.CommText, e.ToString(), comment);
 
                     if (!komunikat.Visible) komunikat.Show();
-                    komunikat.White();
+                    komunikat.Wait();
 
                     if (komunikat.DialogResult == DialogResult.Abort)
                     {
@@ -435,7 +435,7 @@ namespace LORBEVIO
                         komunikat = new ErrorForm(CAbstractDataBase.T("execute.error"), comment.CommText, e.ToString(), comment);
 
                     if (!komunikat.Visible) komunikat.Show();
-                    komunikat.White();
+                    komunikat.Wait();
 
                     if (komunikat.DialogResult == DialogResult.Abort)
                     {
@@ -474,7 +474,7 @@ namespace LORBEVIO
                         komunikat = new ErrorForm(CAbstractDataBase.T("execute.error"), comment.CommText, e.ToString(), comment);
 
                     if (!komunikat.Visible) komunikat.Show();
-                    komunikat.White();
+                    komunikat.Wait();
 
                     if (komunikat.DialogResult == DialogResult.Abort)
                     {
@@ -571,7 +571,7 @@ namespace LORBEVIO
                         // retry waits for the user. Abort returns false instead of throwing.
                         komunikat.ShowDialog();
                     }
-                    komunikat.White();
+                    komunikat.Wait();
                     if (komunikat.DialogResult == DialogResult.Abort)
                     {
                         AbortApplication();
@@ -637,7 +637,7 @@ namespace LORBEVIO
                     {
                         komunikat.ShowDialog();
                     }
-                    komunikat.White();
+                    komunikat.Wait();
                     if (komunikat.DialogResult == DialogResult.Abort)
                     {
                         AbortApplication();

@@ -459,7 +459,7 @@ namespace LORBEVIO
 
                     if (frm.Visible == false)
                         frm.Show();
-                    frm.White();
+                    frm.Wait();
                     // Any other dialog result loops back and runs the same command again.
                     if (frm.DialogResult == DialogResult.Abort)
                     {
@@ -504,7 +504,7 @@ namespace LORBEVIO
 
                     if (frm.Visible == false)
                         frm.Show();
-                    frm.White();
+                    frm.Wait();
                     if (frm.DialogResult == DialogResult.Abort)
                     {
                         AbortApplication.Invoke();
@@ -547,7 +547,7 @@ namespace LORBEVIO
 
                     if (frm.Visible == false)
                         frm.Show();
-                    frm.White();
+                    frm.Wait();
                     if (frm.DialogResult == DialogResult.Abort)
                     {
                         AbortApplication.Invoke();
@@ -596,7 +596,7 @@ namespace LORBEVIO
 
                     if (frm.Visible == false)
                         frm.Show();
-                    frm.White();
+                    frm.Wait();
                     if (frm.DialogResult == DialogResult.Abort)
                     {
                         AbortApplication.Invoke();
@@ -692,7 +692,7 @@ namespace LORBEVIO
 
                     if (frm.Visible == false)
                         frm.ShowDialog();
-                    frm.White();
+                    frm.Wait();
                     if (frm.DialogResult == DialogResult.Abort)
                     {
                         AbortApplication.Invoke();
@@ -764,7 +764,7 @@ namespace LORBEVIO
 
                     if (frm.Visible == false)
                         frm.ShowDialog();
-                    frm.White();
+                    frm.Wait();
                     if (frm.DialogResult == DialogResult.Abort)
                     {
                         AbortApplication.Invoke();

@@ -7,7 +7,7 @@ namespace LORBEVIO
     /// <summary>
     /// Shows a failed SQL command with its parameters and the error, and lets the user retry it
     /// (DialogResult.Retry) or abort (DialogResult.Abort). The providers show it with Show or
-    /// ShowDialog, then call White and read DialogResult; one form is reused for every failure of
+    /// ShowDialog, then call Wait and read DialogResult; one form is reused for every failure of
     /// the same call.
     /// </summary>
     public partial class ErrorForm : Form
@@ -30,7 +30,7 @@ namespace LORBEVIO
         /// forgets the choice, so the next failure shown in this form waits for a new one. After
         /// ShowDialog the choice is already made and it returns at once.
         /// </summary>
-        public void White()
+        public void Wait()
         {
             while (!wybrano)
             {
