@@ -97,42 +97,42 @@ namespace LORBEVIO
         public abstract DataTable GetSchema(string host, string user, string pass);
 
 
-        public abstract bool ExecuteNonQueryTry(Command conn);
-        public abstract int ExecuteNonQuery(Command commentSQL);
+        public abstract bool ExecuteNonQueryTry(Command command);
+        public abstract int ExecuteNonQuery(Command command);
         /// <summary>
         /// Wraps the text in a Command and defers to the provider overload, which handles retries
         /// and error dialogs.
         /// </summary>
         public int ExecuteNonQuery(string commText)
         {
-            Command comment = new Command(commText);
-            return ExecuteNonQuery(comment);
+            Command command = new Command(commText);
+            return ExecuteNonQuery(command);
         }
         public bool ExecuteNonQueryTry(string commText)
         {
-            Command comment = new Command(commText);
-            return ExecuteNonQueryTry(comment);
+            Command command = new Command(commText);
+            return ExecuteNonQueryTry(command);
         }
 
-        public abstract Object ExecuteScalar(Command commentSQL);
+        public abstract Object ExecuteScalar(Command command);
         public Object ExecuteScalar(string commText)
         {
-            Command comment = new Command(commText);
-            return ExecuteScalar(comment);
+            Command command = new Command(commText);
+            return ExecuteScalar(command);
         }
 
-        public abstract DataTable ExecuteDataTable(Command commentSQL);
+        public abstract DataTable ExecuteDataTable(Command command);
         public DataTable ExecuteDataTable(string commText)
         {
-            Command comment = new Command(commText);
-            return ExecuteDataTable(comment);
+            Command command = new Command(commText);
+            return ExecuteDataTable(command);
         }
 
-        public abstract DataTable ExecuteDataTable2(Command commentSQL);
+        public abstract DataTable ExecuteDataTable2(Command command);
         public DataTable ExecuteDataTable2(string commText)
         {
-            Command comment = new Command(commText);
-            return ExecuteDataTable2(comment);
+            Command command = new Command(commText);
+            return ExecuteDataTable2(command);
         }
 
         public abstract bool Transaction(List<string> sql);

@@ -256,12 +256,12 @@ namespace LORBEVIO
         /// Any exception, including one from building the parameters, is turned into false without
         /// setting err.
         /// </summary>
-        public override bool ExecuteNonQueryTry(Command comment)
+        public override bool ExecuteNonQueryTry(Command command)
         {
             try
             {
-                SqlCeCommand sqlcomm = new SqlCeCommand(comment.CommText, conn);
-                SetParameters(sqlcomm, comment.KWParameterCollection);
+                SqlCeCommand sqlcomm = new SqlCeCommand(command.CommText, conn);
+                SetParameters(sqlcomm, command.KWParameterCollection);
                 sqlcomm.ExecuteNonQuery();
                 return true;
             }
@@ -270,10 +270,10 @@ namespace LORBEVIO
                 return false;
             }
         }
-        public override int ExecuteNonQuery(Command comment)
+        public override int ExecuteNonQuery(Command command)
         {
-            SqlCeCommand sqlcomm = new SqlCeCommand(comment.CommText, conn);
-            SetParameters(sqlcomm, comment.KWParameterCollection);
+            SqlCeCommand sqlcomm = new SqlCeCommand(command.CommText, conn);
+            SetParameters(sqlcomm, command.KWParameterCollection);
             try
             {
                 int s = sqlcomm.ExecuteNonQuery();
@@ -287,19 +287,19 @@ namespace LORBEVIO
                 return s;
             }
         }
-        public override object ExecuteScalar(Command comment)
+        public override object ExecuteScalar(Command command)
         {
-            SqlCeCommand sqlcomm = new SqlCeCommand(comment.CommText, conn);
-            SetParameters(sqlcomm, comment.KWParameterCollection);
+            SqlCeCommand sqlcomm = new SqlCeCommand(command.CommText, conn);
+            SetParameters(sqlcomm, command.KWParameterCollection);
             // The command is built before the connection check, but it is not run until after it.
             CheckConn(true);
             return sqlcomm.ExecuteScalar();
         }
-        public override System.Data.DataTable ExecuteDataTable(Command comment)
+        public override System.Data.DataTable ExecuteDataTable(Command command)
         {
             CheckConn(true);
-            SqlCeCommand sqlcomm = new SqlCeCommand(comment.CommText, conn);
-            SetParameters(sqlcomm, comment.KWParameterCollection);
+            SqlCeCommand sqlcomm = new SqlCeCommand(command.CommText, conn);
+            SetParameters(sqlcomm, command.KWParameterCollection);
             System.Data.DataTable dt = new System.Data.DataTable();
             
             try
@@ -314,7 +314,7 @@ namespace LORBEVIO
             catch (Exception ex)
             {
                 err = String.Format("(010) " + LocRM.GetString("table.error") + "\r\n- {0}\r\n- {1} \r\n {2}",
-                    ex.Message, ex.InnerException, comment.CommText);
+                    ex.Message, ex.InnerException, command.CommText);
                 System.Windows.Forms.MessageBox.Show(err, LocRM.GetString("attention"), 
                     System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
             }
@@ -322,11 +322,11 @@ namespace LORBEVIO
                
             return dt;
         }
-        public override System.Data.DataTable ExecuteDataTable2(Command comment)
+        public override System.Data.DataTable ExecuteDataTable2(Command command)
         {
             CheckConn(true);
-            SqlCeCommand sqlcomm = new SqlCeCommand(comment.CommText, conn);
-            SetParameters(sqlcomm, comment.KWParameterCollection);
+            SqlCeCommand sqlcomm = new SqlCeCommand(command.CommText, conn);
+            SetParameters(sqlcomm, command.KWParameterCollection);
             DataSet ds = new DataSet();
             try
             {
@@ -339,7 +339,7 @@ namespace LORBEVIO
             catch (Exception ex)
             {
                 err = String.Format("(011) " + LocRM.GetString("table.error") + "\r\n- {0}\r\n- {1}\r\n- {2}",
-                    ex.Message, ex.InnerException, comment.CommText);
+                    ex.Message, ex.InnerException, command.CommText);
                 System.Windows.Forms.MessageBox.Show(err, LocRM.GetString("attention"), 
                     System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
                 return null;

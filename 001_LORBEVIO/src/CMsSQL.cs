@@ -318,14 +318,14 @@ namespace LORBEVIO
         /// Silent variant: no dialog and no retry. Any failure, including in CheckConn, returns
         /// false.
         /// </summary>
-        public override bool ExecuteNonQueryTry(Command comment)
+        public override bool ExecuteNonQueryTry(Command command)
         {
             try
             {
                 CheckConn(true);
 
-                SqlCommand comm = new SqlCommand(ImportCommText(comment.CommText), conn);
-                SetParameters(comm, comment.KWParameterCollection);
+                SqlCommand comm = new SqlCommand(ImportCommText(command.CommText), conn);
+                SetParameters(comm, command.KWParameterCollection);
                 comm.ExecuteNonQuery();
                 return true;
             }
@@ -340,7 +340,7 @@ namespace LORBEVIO
         /// failure and reused, so later failures do not open new windows. Abort raises
         /// AbortApplication and rethrows the original exception to the caller.
         /// </summary>
-        public override int ExecuteNonQuery(Command comment)
+        public override int ExecuteNonQuery(Command command)
         {
             ErrorForm komunikat = null;
             while (true)
@@ -349,8 +349,8 @@ namespace LORBEVIO
                 {
                     CheckConn(true);
 
-                    SqlCommand comm = new SqlCommand(ImportCommText(comment.CommText), conn);
-                    SetParameters(comm, comment.KWParameterCollection);
+                    SqlCommand comm = new SqlCommand(ImportCommText(command.CommText), conn);
+                    SetParameters(comm, command.KWParameterCollection);
                     int ret = comm.ExecuteNonQuery();
 
                     if (komunikat != null) komunikat.Dispose();
@@ -359,7 +359,7 @@ namespace LORBEVIO
                 catch (Exception e)
                 {
                     if (komunikat == null)
-                        komunikat = new ErrorForm(CAbstractDataBase.T("execute.error"), comment.CommText, e.ToString(), comment);
+                        komunikat = new ErrorForm(CAbstractDataBase.T("execute.error"), command.CommText, e.ToString(), command);
 
                     if (!komunikat.Visible) komunikat.Show();
                     komunikat.Wait();
@@ -373,7 +373,7 @@ namespace LORBEVIO
             }
         }
 
-        public override object ExecuteScalar(Command comment)
+        public override object ExecuteScalar(Command command)
         {
             ErrorForm komunikat = null;
             while (true)
@@ -382,8 +382,8 @@ namespace LORBEVIO
                 {
                     CheckConn(true);
 
-                    SqlCommand comm = new SqlCommand(ImportCommText(comment.CommText), conn);
-                    SetParameters(comm, comment.KWParameterCollection);
+                    SqlCommand comm = new SqlCommand(ImportCommText(command.CommText), conn);
+                    SetParameters(comm, command.KWParameterCollection);
 
                     object ret = comm.ExecuteScalar();
 
@@ -393,7 +393,7 @@ namespace LORBEVIO
                 catch (Exception e)
                 {
                     if (komunikat == null)
-                        komunikat = new ErrorForm(CAbstractDataBase.T("execute.error"), comment.CommText, e.ToString(), comment);
+                        komunikat = new ErrorForm(CAbstractDataBase.T("execute.error"), command.CommText, e.ToString(), command);
 
                     if (!komunikat.Visible) komunikat.Show();
                     komunikat.Wait();
@@ -407,7 +407,7 @@ namespace LORBEVIO
             }
         }
 
-        public override DataTable ExecuteDataTable(Command comment)
+        public override DataTable ExecuteDataTable(Command command)
         {
             ErrorForm komunikat = null;
             while (true)
@@ -416,8 +416,8 @@ namespace LORBEVIO
                 {
                     CheckConn(true);
 
-                    SqlCommand comm = new SqlCommand(ImportCommText(comment.CommText), conn);
-                    SetParameters(comm, comment.KWParameterCollection);
+                    SqlCommand comm = new SqlCommand(ImportCommText(command.CommText), conn);
+                    SetParameters(comm, command.KWParameterCollection);
                     DataTable dTable = new DataTable();
 
                     // The reader is closed before returning, also when loading fails, because the
@@ -432,7 +432,7 @@ namespace LORBEVIO
                 catch (Exception e)
                 {
                     if (komunikat == null)
-                        komunikat = new ErrorForm(CAbstractDataBase.T("execute.error"), comment.CommText, e.ToString(), comment);
+                        komunikat = new ErrorForm(CAbstractDataBase.T("execute.error"), command.CommText, e.ToString(), command);
 
                     if (!komunikat.Visible) komunikat.Show();
                     komunikat.Wait();
@@ -449,7 +449,7 @@ namespace LORBEVIO
         /// Fills through an adapter and returns only the first result set. Any later result sets
         /// are dropped.
         /// </summary>
-        public override DataTable ExecuteDataTable2(Command comment)
+        public override DataTable ExecuteDataTable2(Command command)
         {
             ErrorForm komunikat = null;
             while (true)
@@ -458,8 +458,8 @@ namespace LORBEVIO
                 {
                     CheckConn(true);
 
-                    SqlCommand comm = new SqlCommand(ImportCommText(comment.CommText), conn);
-                    SetParameters(comm, comment.KWParameterCollection);
+                    SqlCommand comm = new SqlCommand(ImportCommText(command.CommText), conn);
+                    SetParameters(comm, command.KWParameterCollection);
                     DataSet dTa = new DataSet();
 
                     SqlDataAdapter adap = new SqlDataAdapter(comm);
@@ -471,7 +471,7 @@ namespace LORBEVIO
                 catch (Exception e)
                 {
                     if (komunikat == null)
-                        komunikat = new ErrorForm(CAbstractDataBase.T("execute.error"), comment.CommText, e.ToString(), comment);
+                        komunikat = new ErrorForm(CAbstractDataBase.T("execute.error"), command.CommText, e.ToString(), command);
 
                     if (!komunikat.Visible) komunikat.Show();
                     komunikat.Wait();

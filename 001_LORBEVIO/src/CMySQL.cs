@@ -405,15 +405,15 @@ namespace LORBEVIO
             }
         }
 
-        public override bool ExecuteNonQueryTry(Command comment)
+        public override bool ExecuteNonQueryTry(Command command)
         {
             try
             {
                 Czekaj();
                 CheckConn(true);
 
-                MySqlCommand comm = new MySqlCommand(ImportCommText(comment.CommText), conn);
-                SetParameters(comm, comment.KWParameterCollection);
+                MySqlCommand comm = new MySqlCommand(ImportCommText(command.CommText), conn);
+                SetParameters(comm, command.KWParameterCollection);
                 comm.ExecuteNonQuery();
                 return true;
             }
@@ -432,7 +432,7 @@ namespace LORBEVIO
         /// an Abort choice ends the loop. It calls AbortApplication and then rethrows the last
         /// exception.
         /// </summary>
-        public override int ExecuteNonQuery(Command comment)
+        public override int ExecuteNonQuery(Command command)
         {
             ErrorForm frm = null;
             while (true)
@@ -441,8 +441,8 @@ namespace LORBEVIO
                 {
                     Czekaj();
                     CheckConn(true);
-                    MySqlCommand comm = new MySqlCommand(ImportCommText(comment.CommText), conn);
-                    SetParameters(comm, comment.KWParameterCollection);
+                    MySqlCommand comm = new MySqlCommand(ImportCommText(command.CommText), conn);
+                    SetParameters(comm, command.KWParameterCollection);
                     
                     int i = comm.ExecuteNonQuery();
 
@@ -455,7 +455,7 @@ namespace LORBEVIO
                 catch (Exception ex)
                 {
                     if (frm == null)
-                        frm = new ErrorForm(LocRM.GetString("execute.error"), comment.CommText, ex.ToString(),comment);
+                        frm = new ErrorForm(LocRM.GetString("execute.error"), command.CommText, ex.ToString(),command);
 
                     if (frm.Visible == false)
                         frm.Show();
@@ -478,7 +478,7 @@ namespace LORBEVIO
         /// Same retry and abort loop as ExecuteNonQuery. It returns whatever ExecuteScalar yields,
         /// which can be null or DBNull when there are no rows.
         /// </summary>
-        public override object ExecuteScalar(Command comment)
+        public override object ExecuteScalar(Command command)
         {
             ErrorForm frm = null;
             while (true)
@@ -487,8 +487,8 @@ namespace LORBEVIO
                 {
                     Czekaj();
                     CheckConn(true);
-                    MySqlCommand comm = new MySqlCommand(ImportCommText(comment.CommText), conn);
-                    SetParameters(comm, comment.KWParameterCollection);
+                    MySqlCommand comm = new MySqlCommand(ImportCommText(command.CommText), conn);
+                    SetParameters(comm, command.KWParameterCollection);
                     object o = comm.ExecuteScalar();
 
                     if (frm != null)
@@ -500,7 +500,7 @@ namespace LORBEVIO
                 catch (Exception ex)
                 {
                     if (frm == null)
-                        frm = new ErrorForm(LocRM.GetString("execute.error"), comment.CommText, ex.ToString(), comment);
+                        frm = new ErrorForm(LocRM.GetString("execute.error"), command.CommText, ex.ToString(), command);
 
                     if (frm.Visible == false)
                         frm.Show();
@@ -518,7 +518,7 @@ namespace LORBEVIO
                 }
             }
         }
-        public override DataTable ExecuteDataTable(Command comment)
+        public override DataTable ExecuteDataTable(Command command)
         {
             ErrorForm frm = null;
             while (true)
@@ -527,8 +527,8 @@ namespace LORBEVIO
                 {
                     Czekaj();
                     CheckConn(true);
-                    MySqlCommand comm = new MySqlCommand(ImportCommText(comment.CommText), conn);
-                    SetParameters(comm, comment.KWParameterCollection);
+                    MySqlCommand comm = new MySqlCommand(ImportCommText(command.CommText), conn);
+                    SetParameters(comm, command.KWParameterCollection);
                     DataTable dataTable = new DataTable();
                     MySqlDataReader reader = comm.ExecuteReader();
                     try { dataTable.Load(reader); }
@@ -543,7 +543,7 @@ namespace LORBEVIO
                 catch (Exception ex)
                 {
                     if (frm == null)
-                        frm = new ErrorForm(LocRM.GetString("execute.error"), comment.CommText, ex.ToString(), comment);
+                        frm = new ErrorForm(LocRM.GetString("execute.error"), command.CommText, ex.ToString(), command);
 
                     if (frm.Visible == false)
                         frm.Show();
@@ -565,7 +565,7 @@ namespace LORBEVIO
         /// <summary>
         /// Fills through an adapter instead of a reader. Only the first result table is returned.
         /// </summary>
-        public override DataTable ExecuteDataTable2(Command comment)
+        public override DataTable ExecuteDataTable2(Command command)
         {
             ErrorForm frm = null;
             while (true)
@@ -574,8 +574,8 @@ namespace LORBEVIO
                 {
                     Czekaj();
                     CheckConn(true);
-                    MySqlCommand comm = new MySqlCommand(ImportCommText(comment.CommText), conn);
-                    SetParameters(comm, comment.KWParameterCollection);
+                    MySqlCommand comm = new MySqlCommand(ImportCommText(command.CommText), conn);
+                    SetParameters(comm, command.KWParameterCollection);
                     DataSet dataSet = new DataSet();
                     MySqlDataAdapter mdda = new MySqlDataAdapter(comm);
                     mdda.Fill(dataSet);
@@ -592,7 +592,7 @@ namespace LORBEVIO
                 catch (Exception ex)
                 {
                     if (frm == null)
-                        frm = new ErrorForm(LocRM.GetString("execute.error"), comment.CommText, ex.ToString(), comment);
+                        frm = new ErrorForm(LocRM.GetString("execute.error"), command.CommText, ex.ToString(), command);
 
                     if (frm.Visible == false)
                         frm.Show();
