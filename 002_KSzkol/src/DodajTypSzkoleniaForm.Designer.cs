@@ -200,7 +200,7 @@ namespace KSzkol
             this.typSzkoleniaDataGridView.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.typSzkoleniaDataGridView.Size = new System.Drawing.Size(606, 157);
             this.typSzkoleniaDataGridView.TabIndex = 17;
-            this.typSzkoleniaDataGridView.SelectionChanged += new System.EventHandler(this.ocenaDataGridView_SelectionChanged);
+            this.typSzkoleniaDataGridView.SelectionChanged += new System.EventHandler(this.typSzkoleniaDataGridView_SelectionChanged);
             // 
             // nazwa
             // 

@@ -29,7 +29,7 @@ namespace KSzkol
             typSzkoleniaDataGridView.DataSource = bstypy;
             typSzkoleniaDataGridView.Update();
             // Fills the editors from the current row once the grid is bound.
-            ocenaDataGridView_SelectionChanged(null, null);
+            typSzkoleniaDataGridView_SelectionChanged(null, null);
 
         }
 
@@ -158,7 +158,7 @@ namespace KSzkol
             this.Dispose();
         }
 
-        private void ocenaDataGridView_SelectionChanged(object sender, EventArgs e)
+        private void typSzkoleniaDataGridView_SelectionChanged(object sender, EventArgs e)
         {
             DataRowView row = (DataRowView)bstypy.Current;
 

@@ -17,7 +17,7 @@ namespace KSzkol
         {
             Version baza = new Version(0, 0, 0, 0);
             Version wersja = new Version(FileVersionInfo.GetVersionInfo(Assembly.GetExecutingAssembly().Location).FileVersion);
-            Version wersjaCzterocz = new Version(wersja.ToString(2));
+            Version wersjaProgramu = new Version(wersja.ToString(2));
 
             try
             {
@@ -34,11 +34,11 @@ namespace KSzkol
 
             // Version equality includes the component count; the stored text is always written
             // with two parts, matching the two-part program version.
-            if (baza == wersjaCzterocz)
+            if (baza == wersjaProgramu)
             {
                 return true;
             }
-            if (baza > wersjaCzterocz)
+            if (baza > wersjaProgramu)
             {
                 MessageBox.Show("Program może nie działać prawidłowo. Wersja bazy jest nowsza od wersji programu");
             }
@@ -88,11 +88,11 @@ namespace KSzkol
 
             // When a step failed, baza is below the program version and the failure message is
             // shown.
-            if (wersjaCzterocz == baza)
+            if (wersjaProgramu == baza)
             {
                 return true;
             }
-            if (wersjaCzterocz > baza)
+            if (wersjaProgramu > baza)
             {
                 MessageBox.Show("Aktualizacja nie powiodła się");
                 return false;
