@@ -180,7 +180,7 @@ ALTER TABLE [TypSzkolenia] ADD COLUMN [SwiadectwoID2] INT NULL REFERENCES Swiade
                     DataBase.Basic.ExecuteNonQuery("ALTER TABLE [Szkolenia] DROP CONSTRAINT Pk_Szkolenia");
                     DataBase.Basic.ExecuteNonQuery("ALTER TABLE [Szkolenia] ADD CONSTRAINT Pk_Szkolenia PRIMARY KEY CLUSTERED (SzkolenieNr)");
                 }
-                else // Firebird
+                else // SQL Server Compact
                 {
                     // These constraint and index names are fixed strings, so this path works only
                     // on databases whose generated names match them exactly.
@@ -190,8 +190,8 @@ ALTER TABLE [TypSzkolenia] ADD COLUMN [SwiadectwoID2] INT NULL REFERENCES Swiade
                     DataBase.Basic.ExecuteNonQuery("ALTER TABLE [Szkolenia] ADD PRIMARY KEY ([SzkolenieNr])");
                 }
 
-                // Runs for both engines, so on the Firebird path SzkolenieNr is altered a second
-                // time.
+                // Runs for both engines, so on the SQL Server Compact path SzkolenieNr is altered a
+                // second time.
                 DataBase.Basic.ExecuteNonQuery("ALTER TABLE [Szkolenia] ALTER COLUMN [SzkolenieNr] nvarchar(15) NOT NULL");
                 DataBase.Basic.ExecuteNonQuery("ALTER TABLE [SzkolKLienta] ALTER COLUMN [SzkolenieNr] nvarchar(15) NOT NULL");
 
@@ -321,7 +321,7 @@ CREATE TABLE [dbo].[Dziennik](
 )WITH (PAD_INDEX  = OFF, STATISTICS_NORECOMPUTE  = OFF, IGNORE_DUP_KEY = OFF, ALLOW_ROW_LOCKS  = ON, ALLOW_PAGE_LOCKS  = ON) ON [PRIMARY]
 ) ON [PRIMARY]");
                 }
-                else // Firebird
+                else // SQL Server Compact
                 {
                     DataBase.Basic.ExecuteNonQuery(@"
 CREATE TABLE [Dziennik](
