@@ -56,11 +56,11 @@ case "${1:-}" in
         [ "$rc" = 0 ] && [ "$failed" = 0 ] ;;
     kszkol)
         install; build
-        cd 002_KSzkol/bin/Debug/net48 && gui mono KSzkol.exe ;;
+        cd KSzkol/bin/Debug/net48 && gui mono KSzkol.exe ;;
     example)
         install; start_mariadb; build
         shift
-        cd 001_LORBEVIO/example/bin/Debug/net48
+        cd LORBEVIO/example/bin/Debug/net48
         gui mono Example.exe "$LORBEVIO_HOST" "$LORBEVIO_USER" "$LORBEVIO_PASSWORD" lorbevio_example "$@" ;;
     *)
         sed -n '2,5p' "$0"; exit 2 ;;
